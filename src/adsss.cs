@@ -1,0 +1,18 @@
+using UnityEngine;
+using UnityEngine.UI;
+using DG.Tweening;
+
+public class adsss : MonoBehaviour 
+{
+	void Start () 
+	{        
+        Heyzap.HeyzapAds.Start("YOUR_HEYZAP_PUBLISHER_ID", 0);
+        // Must follow Start, which initializes the SDK this screen uses.
+        Heyzap.HeyzapAds.ShowMediationTestSuite();
+	}
+	
+	void Update () 
+	{
+		
+	}
+}
