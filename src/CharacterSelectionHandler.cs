@@ -119,7 +119,7 @@ public class CharacterSelectionHandler : MonoBehaviour
                     characters[1].SetActive(true);
                     if (PlayerPrefs.GetInt("CharactersUnlocked") < 2)
                     {
-                        nextButton.SetActive(true);
+                        nextButton.SetActive(false);
                     }
                     else
                     {
@@ -143,9 +143,9 @@ public class CharacterSelectionHandler : MonoBehaviour
                 {
                     characters[0].SetActive(false);
                     characters[1].SetActive(true);
-                    if (PlayerPrefs.GetInt("CharactersUnlocked") < 3)
+                    if (PlayerPrefs.GetInt("CharactersUnlocked") < 2)
                     {
-                        nextButton.SetActive(true);
+                        nextButton.SetActive(false);
                     }
                     else
                     {

@@ -15,7 +15,7 @@ public class watchvideoimplementation : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// The cash is padded to three digits, so 7 shows as "007".
-		noofcoins =  PlayerPrefs.GetInt("Current Cash").ToString("000");
+		noofcoins =  PlayerPrefs.GetInt("CurrentCash").ToString("000");
 		coins.text = noofcoins;
 		
 	}
@@ -23,8 +23,7 @@ public class watchvideoimplementation : MonoBehaviour {
 	{
 		if(HZIncentivizedAd.IsAvailable())
 		{
-			
-
+			HZIncentivizedAd.Show();
 			addcoins();
 
 			
@@ -49,7 +48,7 @@ public class watchvideoimplementation : MonoBehaviour {
 		{
 			if( adState.Equals("incentivized_result_complete") )
 			{
-				PlayerPrefs.SetInt ("coins",PlayerPrefs.GetInt ("Current Cash")+100);
+				PlayerPrefs.SetInt ("CurrentCash",PlayerPrefs.GetInt ("CurrentCash")+100);
 			}
 			
 			if( adState.Equals("incentivized_result_incomplete") )
