@@ -3,6 +3,7 @@ using System.Collections;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // The scripts share statics and PlayerPrefs, so the tests run one at a time.
@@ -45,7 +46,8 @@ public abstract class GameTest
     }
 
     protected static bool Shown(string name) => Host.Find(name).activeInHierarchy;
+    protected static string Label(string name) => Host.Find(name).GetComponent<Text>().text;
     protected static T Script<T>() => Engine.Behaviours().OfType<T>().First();
     protected static int Pref(string key) => PlayerPrefs.GetInt(key);
-    protected static bool Logged(string line) => Engine.events.Contains(line);
+    protected static int Logged(string line) => Engine.events.Count(e => e == line);
 }
