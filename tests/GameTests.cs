@@ -196,7 +196,7 @@ public class GameTests : GameTest
         Run("wait 0.8");
         Assert.StartsWith("A f", Label("dialogue"));
         Assert.True(Shown("alphaimage") && !Shown("johnimage"));
-        Assert.Equal(1, Logged("sound john1") * Logged("sound monk1"));
+        Assert.Equal((1, 1), (Logged("sound john1"), Logged("sound monk1")));
     }
 
     [Fact]

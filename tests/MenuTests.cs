@@ -48,7 +48,8 @@ public class MenuTests : GameTest
         Run("MenuSceneHandler.OnButton ControlGuideOK", "MenuSceneHandler.OnButton RateUs", "MenuSceneHandler.OnButton MoreGames");
         Assert.False(Shown("controlGuide"));
         Assert.Equal(2, Engine.events.Count(e => e.StartsWith("open URL https://play.google.com/store/apps/")));
-        Assert.True(Host.Execute("MenuSceneHandler.OnButton Yes") == false && Engine.quit);
+        Assert.False(Host.Execute("MenuSceneHandler.OnButton Yes"));
+        Assert.True(Engine.quit);
     }
 
     [Fact]
