@@ -4,8 +4,8 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 
 /// <summary>
-/// Alternates lines: johntext[i], then monktext[i], then i advances. The once flag lets Update
-/// start only one coroutine per line.
+/// Alternates lines: johntext[i], then monktext[i], then i advances, until the last pair.
+/// The once flag lets Update start only one coroutine per line.
 /// </summary>
 public class PlayingText : MonoBehaviour {
 	public AudioClip[] johnsound;
@@ -46,7 +46,7 @@ public class PlayingText : MonoBehaviour {
 		
 		myText.text = currentWord;
 		
-		if (johnstarted == true && alphastarted == false && once == true) {
+		if (johnstarted == true && alphastarted == false && once == true && i < johntext.Length) {
 			johnimage.SetActive(true);
 			alphaimage.SetActive(false);
 			StartCoroutine (TypejohnText ());

@@ -49,7 +49,7 @@ public class TimerHandler : MonoBehaviour {
 				} else if (seconds >= 0) {
 						seconds--;
 				}
-		timer.text = minutes.ToString () + ":" + seconds.ToString ();
+		timer.text = minutes.ToString () + ":" + seconds.ToString ("00");
 		once = false;
 	}
 	

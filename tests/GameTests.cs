@@ -197,6 +197,9 @@ public class GameTests : GameTest
         Assert.StartsWith("A f", Label("dialogue"));
         Assert.True(Shown("alphaimage") && !Shown("johnimage"));
         Assert.Equal((1, 1), (Logged("sound john1"), Logged("sound monk1")));
+        Run("wait 1.5");
+        Assert.Equal((1, 1), (Logged("sound john2"), Logged("sound monk2")));
+        Assert.DoesNotContain(Engine.events, e => e.Contains("Exception"));
     }
 
     [Fact]
