@@ -17,7 +17,7 @@ public static class Scenes
     {
         Engine.scenes["Menu"] = Menu;
         Engine.scenes["Game"] = Game;
-        Engine.scenes["AdTest"] = () => Add<adsss>("adsss");
+        Engine.scenes["AdTest"] = () => Add<AdsTestSuite>("AdsTestSuite");
     }
 
     static GameObject Make(string name, GameObject parent = null, bool active = true)

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 
-public class adsss : MonoBehaviour 
+public class AdsTestSuite : MonoBehaviour 
 {
 	void Start () 
 	{        
