@@ -7,7 +7,7 @@ namespace Heyzap
 {
     public static class HeyzapAds
     {
-        public const int FLAG_NO_OPTIONS = 1;
+        public const int FLAG_NO_OPTIONS = 0;
         public static void Start(string publisherId, int flags) => Engine.Log("ads: SDK started for " + publisherId);
         public static void ShowMediationTestSuite() => Engine.Log("ads: mediation test suite shown");
     }
