@@ -48,7 +48,7 @@ public class CharacterSelectionHandler : MonoBehaviour
     /// <summary>
     /// Repeats the hiding pass from OnEnable so a purchase shows at once.
     /// </summary>
-    void UnlockCars()
+    void UnlockCharacters()
     {
         for (int i = 0; i < PlayerPrefs.GetInt("CharactersUnlocked"); i++)
         {
@@ -85,7 +85,7 @@ public class CharacterSelectionHandler : MonoBehaviour
             characterProperties[id].transform.GetChild(0).gameObject.SetActive(false);
             characterProperties[id].transform.GetChild(1).gameObject.SetActive(false);
             characterProperties[id].transform.GetChild(2).gameObject.SetActive(false);
-            UnlockCars();
+            UnlockCharacters();
         }
         else if (id == 2 && PlayerPrefs.GetInt("CurrentCash") >= 1000)
         {
@@ -98,7 +98,7 @@ public class CharacterSelectionHandler : MonoBehaviour
             characterProperties[id].transform.GetChild(0).gameObject.SetActive(false);
             characterProperties[id].transform.GetChild(1).gameObject.SetActive(false);
             characterProperties[id].transform.GetChild(2).gameObject.SetActive(false);
-            UnlockCars();
+            UnlockCharacters();
         }
         else
         {
