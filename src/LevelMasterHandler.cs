@@ -35,7 +35,7 @@ public class LevelMasterHandler : MonoBehaviour
             levels[StaticClass.levelIndex - 1].SetActive(true);
         
         
-        objectiveStatement.gameObject.GetComponent<Text>().text = objectiveStatements[StaticClass.levelIndex-1];
+        objectiveStatement.text = objectiveStatements[StaticClass.levelIndex-1];
     }
 
     void Update()

@@ -14,7 +14,7 @@ public class MonkProvideObjective : MonoBehaviour {
 		if(other.gameObject.tag == "Player")
 		{
 			gameObject.transform.GetChild(1).gameObject.GetComponent<Animator>().SetBool("talk",true);
-			gameObject.transform.GetChild(1).gameObject.transform.LookAt(GameObject.FindGameObjectWithTag("Player").transform);
+			gameObject.transform.GetChild(1).LookAt(GameObject.FindGameObjectWithTag("Player").transform);
 			gameObject.transform.GetChild(0).gameObject.SetActive(true);
 			missionObjective.SetActive(true);
 			for(int i=0;i<Enemies.Length;i++)

@@ -5,7 +5,6 @@ using Heyzap;
 public class watchvideoimplementation : MonoBehaviour {
 
 	public Text coins;
-	string noofcoins;
 	public GameObject noad;
 	
 	// Use this for initialization
@@ -15,8 +14,7 @@ public class watchvideoimplementation : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// The cash is padded to three digits, so 7 shows as "007".
-		noofcoins =  PlayerPrefs.GetInt("CurrentCash").ToString("000");
-		coins.text = noofcoins;
+		coins.text = PlayerPrefs.GetInt("CurrentCash").ToString("000");
 		
 	}
 	public void watchvideo ()
